@@ -22,11 +22,9 @@ namespace FrugalCavalry
             }
             catch (Exception e)
             {
-                var inner = e.InnerException;
-
                 // The inner exception's message is shown too, which can carry the underlying cause
                 // of a failed patch.
-                MessageBox.Show($"Failed to apply the FrugalCavalry patch:\n{e.Message}\n{inner?.Message}");
+                MessageBox.Show($"Failed to apply the FrugalCavalry patch:\n{e.Message}\n{e.InnerException?.Message}");
             }
         }
     }
