@@ -53,9 +53,7 @@ namespace FrugalCavalry
 
             foreach (ItemRosterElement el in copy)
             {
-                ItemObject eItem = el.EquipmentElement.Item;
-
-                if (eItem?.ItemCategory == itemCategory)
+                if (el.EquipmentElement.Item?.ItemCategory == itemCategory)
                 {
                     // If the roster holds fewer than numOfItems in this category, the loop ends
                     // with toRemove above zero and the shortfall is left unremoved.
